@@ -49,7 +49,7 @@ public static class Program
         switch (words[0])
         {
             case "wait":
-                Engine.Run(Number(words[1]), words.Length > 2 ? () => Call(words[2], words.ElementAtOrDefault(3)) : null);
+                Engine.Run(Number(words[1]), words.Length > 2 ? () => Call(words[2], words.Skip(3).ToArray()) : null);
                 return;
             case "key":
                 Engine.Press(Enum.Parse<KeyCode>(words[1]));
@@ -61,7 +61,7 @@ public static class Program
                 UnityEngine.Object.Destroy(Find(words[1]));
                 break;
             default:
-                Call(words[0], words.Length > 1 ? string.Join(" ", words.Skip(1)) : null);
+                Call(words[0], words.Skip(1).ToArray());
                 break;
         }
         Engine.Frame();
@@ -74,10 +74,10 @@ public static class Program
     static object To(string text, Type type) => type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 
     /// <summary>
-    /// Calls a public method as a button's OnClick does, or sets or prints a public field or
-    /// property. Static members need no object in the scene.
+    /// Calls a public method as a button's OnClick does, its arguments in order, or sets or prints
+    /// a public field or property. Static members need no object in the scene.
     /// </summary>
-    static void Call(string target, string arg)
+    static void Call(string target, string[] args)
     {
         string[] parts = target.Split('.');
         Type type = typeof(LevelControl).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes())
@@ -89,15 +89,15 @@ public static class Program
         switch (member)
         {
             case MethodInfo method:
-                object[] args = method.GetParameters().Select(p => arg == null ? p.DefaultValue : To(arg, p.ParameterType)).ToArray();
-                object result = method.Invoke(obj, BindingFlags.DoNotWrapExceptions, null, args, null);
+                object[] values = method.GetParameters().Select((p, i) => i < args.Length ? To(args[i], p.ParameterType) : p.DefaultValue).ToArray();
+                object result = method.Invoke(obj, BindingFlags.DoNotWrapExceptions, null, values, null);
                 if (method.ReturnType != typeof(void)) Console.WriteLine(result);
                 break;
             case FieldInfo field:
-                if (arg == null) Console.WriteLine(field.GetValue(obj)); else field.SetValue(obj, To(arg, field.FieldType));
+                if (args.Length == 0) Console.WriteLine(field.GetValue(obj)); else field.SetValue(obj, To(args[0], field.FieldType));
                 break;
             case PropertyInfo property:
-                if (arg == null) Console.WriteLine(property.GetValue(obj)); else property.SetValue(obj, To(arg, property.PropertyType));
+                if (args.Length == 0) Console.WriteLine(property.GetValue(obj)); else property.SetValue(obj, To(args[0], property.PropertyType));
                 break;
         }
     }
