@@ -183,9 +183,8 @@ public class MenuGUIManager : MonoBehaviour {
 	public void MenuSettingsButton_Click() {	
 		SettingsPanel.SetActive(true);
 		QuitPanel.SetActive(false);
-		// MainPanel stays active under the settings panel, so Escape here takes the main-panel
-		// branch in Update and opens the quit panel.
-		MainPanel.SetActive(true);
+		// MainPanel is hidden under the settings panel, so Escape here goes back to it.
+		MainPanel.SetActive(false);
 		LevelPanel.SetActive (false);
         ConsoliAds.Instance.ShowAd(0);
     }
