@@ -41,8 +41,8 @@ public static class Program
     }
 
     /// <summary>
-    /// wait S [Type.Method [arg]], key Escape|Mouse0, move Name x y z, destroy Name, or a
-    /// Type.Method [arg] or Type.field [value] on the first active component of that type.
+    /// wait S [Type.Method [args]], key Escape|Mouse0, move Name x y z, destroy Name, or a
+    /// Type.Method [args] or Type.field [value] on the first active component of that type.
     /// </summary>
     static void Run(string[] words)
     {

@@ -155,31 +155,31 @@ public class JobTests
     [Fact]
     public void ClearWritesKillsShowsTheDialogLaterAndMovesProgressOn()
     {
-        Play.Load(2);
-        GameScores.instance.kills = 7;
-        LevelControl.Instance.GameStatusChange(GameStatus.Clear);
-        Assert.Equal("7", GameScores.instance.clearKills.text);
-        Engine.Run(3f);
-        Assert.False(Play.Active("ClearDialog"));
-        Engine.Run(0.2f);
-        Assert.True(Play.Active("ClearDialog"));
-        Assert.Equal(0f, Time.timeScale);
-        Assert.Equal(1, PlayerPrefs.GetInt("currentLevel"));
+        Result(GameStatus.Clear, "ClearDialog", () => GameScores.instance.clearKills, 1);
     }
 
     [Fact]
     public void FailedWritesKillsShowsTheDialogLaterAndSavesNoProgress()
     {
+        Result(GameStatus.Failed, "FailedDialog", () => GameScores.instance.failedKills, 0);
+    }
+
+    /// <summary>
+    /// Kills are written at once, the dialog shows and time stops 3.1 s later, and the Jungle
+    /// progress of scene 2 ends as given.
+    /// </summary>
+    static void Result(GameStatus status, string dialog, System.Func<Text> kills, int progress)
+    {
         Play.Load(2);
-        GameScores.instance.kills = 3;
-        LevelControl.Instance.GameStatusChange(GameStatus.Failed);
-        Assert.Equal("3", GameScores.instance.failedKills.text);
+        GameScores.instance.kills = 7;
+        LevelControl.Instance.GameStatusChange(status);
+        Assert.Equal("7", kills().text);
         Engine.Run(3f);
-        Assert.False(Play.Active("FailedDialog"));
+        Assert.False(Play.Active(dialog));
         Engine.Run(0.2f);
-        Assert.True(Play.Active("FailedDialog"));
+        Assert.True(Play.Active(dialog));
         Assert.Equal(0f, Time.timeScale);
-        Assert.Equal(0, PlayerPrefs.GetInt("currentLevel"));
+        Assert.Equal(progress, PlayerPrefs.GetInt("currentLevel"));
     }
 
     [Fact]

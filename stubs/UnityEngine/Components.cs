@@ -12,9 +12,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        /// <summary>There is no animation: the state is only remembered.</summary>
-        public string state;
-        public void Play(string stateName) => state = stateName;
+        /// <summary>There is no animation to play.</summary>
+        public void Play(string stateName) { }
     }
 
     public class AudioClip : Object { }
@@ -38,8 +37,7 @@ namespace UnityEngine
 
     public class ParticleEmitter : Component
     {
-        /// <summary>There is no renderer: only the count of emissions is kept.</summary>
-        public int emitted;
-        public void Emit() => emitted++;
+        /// <summary>There is no renderer: nothing is emitted.</summary>
+        public void Emit() { }
     }
 }
