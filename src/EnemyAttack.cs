@@ -97,7 +97,7 @@ public class EnemyAttack : MonoBehaviour
 		if(reloadSound!=null)
 			PlaySound.PlayClipAtPoint(reloadSound,transform.position,1);	
 		yield return new WaitForSeconds(2.2f);
-			bulletsLeft = 60;
+			bulletsLeft = bulletsperclip;
 			// Resetting the timer makes the first shot after a reload wait a full shootingDelay.
 			lastShootingTime = Time.time;
 			anim.locked = false;	

@@ -11,8 +11,8 @@ public class WayPointCollider : MonoBehaviour
 
 	void Update ()
 	{
-		if (Fire.activeInHierarchy && !JetScript.blast) {
-			// A new delayed 10-damage call is queued every frame while the fire burns.
+		if (Fire.activeInHierarchy && !JetScript.blast && !IsInvoking ("PlayerDamage")) {
+			// One delayed 10-damage call is queued at a time while the fire burns.
 			Invoke ("PlayerDamage", 2f);
 		}
 

@@ -197,7 +197,7 @@ public class JobTests
         Engine.Run(2.1f, () => enemy.Fire());
         Assert.Equal(0f, enemy.bulletsLeft);
         Engine.Run(0.2f, () => enemy.Fire());
-        Assert.Equal(60f, enemy.bulletsLeft);
+        Assert.Equal(30f, enemy.bulletsLeft);
     }
 
     [Fact]
@@ -276,7 +276,7 @@ public class JobTests
         Play.Move("Jet", 0, 50, 0);
         Assert.True(Play.Active("Fire"));
         Engine.Run(2.1f);
-        Assert.True(FPSPlayer.instance.hitPoints < 100f);
+        Assert.Equal(90f, FPSPlayer.instance.hitPoints);
         JetScript.instance.JetHurt();
         Assert.False(Play.Active("Jet"));
         Assert.False(GameObject.Find("WayPoint").GetComponent<WayPointCollider>().enabled);

@@ -170,6 +170,8 @@ namespace UnityEngine
         /// <summary>Calls the method after time scaled seconds, unless this object is destroyed first.</summary>
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.time + time));
 
+        public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
+
         public void StartCoroutine(string methodName)
         {
             System.Reflection.MethodInfo method = Engine.Method(GetType(), methodName);
