@@ -17,7 +17,7 @@ public class LevelControl : MonoBehaviour
     public GameObject levelLoadingObj;
     public GameObject Radar;
     public GameObject Map;
-    private float pausedTime;
+    private float pausedTimeScale;
     private AsyncOperation level;
     private static LevelControl _instance;
     /// <summary>
@@ -50,7 +50,7 @@ public class LevelControl : MonoBehaviour
     {        
         // Seeds the scale that PauseTimeScaleToggle restores, so a resume before any pause gets
         // the starting scale back.
-        pausedTime = Time.timeScale;
+        pausedTimeScale = Time.timeScale;
         // Postfix increment passes the inspector-set status but moves the field one step past it,
         // so the same-status guard in GameStatusChange does not skip this first transition.
         GameStatusChange(gameStatus++);
@@ -89,8 +89,8 @@ public class LevelControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Despite the variable names, the first value is whole minutes and the second is the remaining
-    /// seconds, e.g. 125 gives "02:05" and 6000 or more gives three minute digits.
+    /// Whole minutes and the remaining seconds, e.g. 125 gives "02:05" and 6000 or more gives three
+    /// minute digits.
     /// </summary>
     string GetTimeString(float levelTimer)
     {
@@ -99,10 +99,10 @@ public class LevelControl : MonoBehaviour
             return "00:00";
         }
 
-        float seconds = Mathf.Floor(levelTimer / 60);
-        float miliseconds = Mathf.Floor(levelTimer % 60);
+        float minutes = Mathf.Floor(levelTimer / 60);
+        float seconds = Mathf.Floor(levelTimer % 60);
 
-        return string.Empty + (seconds < 10f ? "0" : string.Empty) + seconds + ":" + (miliseconds < 10f ? "0" : string.Empty) + miliseconds;
+        return string.Empty + (minutes < 10f ? "0" : string.Empty) + minutes + ":" + (seconds < 10f ? "0" : string.Empty) + seconds;
     }
 
     /// <summary>
@@ -388,16 +388,16 @@ public class LevelControl : MonoBehaviour
     {
         GHQCommunication.instance.PauseGHQ(pause);
 
-        // pausedTime is only overwritten when pausing from a non-zero scale, so it keeps the scale
-        // that unpausing should restore.
+        // pausedTimeScale is only overwritten when pausing from a non-zero scale, so it keeps the
+        // scale that unpausing should restore.
         if (Time.timeScale > 0f && pause)
         {
-            pausedTime = Time.timeScale;
+            pausedTimeScale = Time.timeScale;
             Time.timeScale = 0f;
         }
         else
         {
-            Time.timeScale = pausedTime;
+            Time.timeScale = pausedTimeScale;
         }
     }
 }
