@@ -43,7 +43,7 @@ public class BoatMission : MonoBehaviour {
 		if (col.gameObject.name == "Boat")
 		{
 			// Destroys boats in array order, not necessarily the one that entered.
-			Destroy (Boat [i].gameObject);
+			Destroy (Boat [i]);
 			i += 1;
 		}
 

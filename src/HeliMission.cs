@@ -45,8 +45,8 @@ public class HeliMission : MonoBehaviour
 			Explosion.SetActive (true);
 			HeliFire.SetActive (false);
 			// Handing the body to physics lets the helicopter fall.
-			HeliCopter.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
-			HeliCopter.gameObject.GetComponent<Rigidbody> ().useGravity = true;
+			HeliCopter.GetComponent<Rigidbody> ().isKinematic = false;
+			HeliCopter.GetComponent<Rigidbody> ().useGravity = true;
 			StartCoroutine (ExplosionFalse());
 		}
 	}

@@ -101,14 +101,14 @@ public class MenuGUIManager : MonoBehaviour {
             PlayerPrefs.SetInt("Mode", 0);
             TerrainJungle.SetActive(true);
             TerrainDesert.SetActive(false);
-            LevelPanel.gameObject.GetComponent<Image>().sprite = lvlImages[0];
+            LevelPanel.GetComponent<Image>().sprite = lvlImages[0];
         }
         else if (modename == "Desert")
         {
             PlayerPrefs.SetInt("Mode", 1);
             TerrainJungle.SetActive(false);
             TerrainDesert.SetActive(true);
-            LevelPanel.gameObject.GetComponent<Image>().sprite = lvlImages[1];  
+            LevelPanel.GetComponent<Image>().sprite = lvlImages[1];  
         }
         LevelPanel.SetActive(true);
         ModeView.SetActive(false);

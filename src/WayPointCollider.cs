@@ -21,7 +21,7 @@ public class WayPointCollider : MonoBehaviour
 	void OnTriggerEnter(Collider col)
 	{
 		// Only objects tagged "Jet" ignite the waypoint.
-		if (col.collider.gameObject.tag == "Jet") {
+		if (col.gameObject.tag == "Jet") {
 			Fire.SetActive (true);
 			StartCoroutine (StopFire ());
 		}
