@@ -32,10 +32,10 @@ public class MenuGUIManager : MonoBehaviour {
         instance = this;
         bool state;
         // A stored value of 1 means the setting is on.
-        state = MyAudioSettings.soundEffects == 1 ? true : false;
+        state = MyAudioSettings.soundEffects == 1;
         soundOff.SetActive(!state);
         soundOn.SetActive(state);
-        state = MyAudioSettings.background == 1 ? true : false;
+        state = MyAudioSettings.background == 1;
         musicOff.SetActive(!state);
         musicOn.SetActive(state);
 
