@@ -10,7 +10,7 @@ public class BoatMission : MonoBehaviour {
 
 	void Start () {
 		i = 0;
-		StartCoroutine (SetBoat2True());
+		StartCoroutine (SetBoatsTrue());
 	}
 	
 	// Update is called once per frame
@@ -26,7 +26,7 @@ public class BoatMission : MonoBehaviour {
 	/// Instruction hides at 5 s; Boat[1], [2] and [3] appear at 10, 20 and 30 s. Index 0 is never
 	/// activated here.
 	/// </summary>
-	IEnumerator SetBoat2True()
+	IEnumerator SetBoatsTrue()
 	{
 		yield return new WaitForSeconds (5f);
 		Instruction.SetActive (false);
